@@ -70,7 +70,7 @@ namespace BRARETIA.OpenWeatherConnector
 			}
 			catch (Exception ex)
 			{
-				Logger.LogError(LogCategory.Processor, "Error with end point: { 0}", ex);
+				Logger.LogError(LogCategory.Processor, "Error with end point: {0}", ex);
 				// The error is rethrown after logging, so no weather is read when connecting or
 				// starting the server fails.
 				throw;
@@ -131,7 +131,7 @@ namespace BRARETIA.OpenWeatherConnector
 						}
 						catch (Exception ex)
 						{
-							Logger.LogError(LogCategory.Processor, "Error with 5 day forcast: { 0}", ex);
+							Logger.LogError(LogCategory.Processor, "Error with 5 day forcast: {0}", ex);
 						}
 					}
 					break;
@@ -154,7 +154,7 @@ namespace BRARETIA.OpenWeatherConnector
 						}
 						catch (Exception ex)
 						{
-							Logger.LogError(LogCategory.Processor, "Error with 16 day forcast: { 0}", ex);
+							Logger.LogError(LogCategory.Processor, "Error with 16 day forcast: {0}", ex);
 						}
 					}
 					break;
@@ -177,7 +177,7 @@ namespace BRARETIA.OpenWeatherConnector
 						}
 						catch (Exception ex)
 						{
-							Logger.LogError(LogCategory.Processor, "Error with 5 day forcast: { 0}", ex);
+							Logger.LogError(LogCategory.Processor, "Error with 5 day forcast: {0}", ex);
 						}
 						// This is a separate try so the 16-day forecast is still attempted when
 						// the 5-day one fails.
@@ -196,7 +196,7 @@ namespace BRARETIA.OpenWeatherConnector
 						}
 						catch (Exception ex)
 						{
-							Logger.LogError(LogCategory.Processor, "Error with 16 day forcast: { 0}", ex);
+							Logger.LogError(LogCategory.Processor, "Error with 16 day forcast: {0}", ex);
 						}
 					}
 					break;
