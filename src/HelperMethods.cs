@@ -3,7 +3,7 @@ using System.Data.SqlTypes;
 using System.Linq;
 using Mongoose.Ews.Server.Data;
 using Ews.Common;
-using WeatherProcessor;
+using static BRARETIA.OpenWeatherConnector.WeatherProcessor;
 using OpenWeatherAPI;
 
 namespace BRARETIA.OpenWeatherConnector
