@@ -49,9 +49,9 @@ namespace BRARETIA.OpenWeatherConnector
                 var maxTemperatureC = adapter.AddValueItem(folder.AlternateId + "/maxTemperature", "MaxTemperature", "maxTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "°C", folder);
                 // All three temperatures depend on the same Temperature block. When it is null,
                 // the points keep the empty initial value they were created with.
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperatureC, weather.Main.Temperature.CelsiusMaximum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperatureC, weather.Main.Temperature.CelsiusCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperatureC, weather.Main.Temperature.CelsiusMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperatureC, weather.Main.Temperature.CelsiusMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperatureC, weather.Main.Temperature.CelsiusCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperatureC, weather.Main.Temperature.CelsiusMinimum); }
             }
             else if (units == TpUnits.Farenheight)
             {
@@ -59,9 +59,9 @@ namespace BRARETIA.OpenWeatherConnector
                 var temperatureF = adapter.AddValueItem(folder.AlternateId + "/temperature", "Temperature", "temperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "°F", folder);
                 var minTemperatureF = adapter.AddValueItem(folder.AlternateId + "/minTemperature", "MinTemperature", "minTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "°F", folder);
                 var maxTemperatureF = adapter.AddValueItem(folder.AlternateId + "/maxTemperature", "MaxTemperature", "maxTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "°F", folder);
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperatureF, weather.Main.Temperature.FahrenheitMaximum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperatureF, weather.Main.Temperature.FahrenheitCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperatureF, weather.Main.Temperature.FahrenheitMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperatureF, weather.Main.Temperature.FahrenheitMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperatureF, weather.Main.Temperature.FahrenheitCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperatureF, weather.Main.Temperature.FahrenheitMinimum); }
             }
             else if (units == TpUnits.Kelvin)
             {
@@ -69,9 +69,9 @@ namespace BRARETIA.OpenWeatherConnector
                 var temperatureK = adapter.AddValueItem(folder.AlternateId + "/temperature", "Temperature", "temperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "K", folder);
                 var minTemperatureK = adapter.AddValueItem(folder.AlternateId + "/minTemperature", "MinTemperature", "minTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "K", folder);
                 var maxTemperatureK = adapter.AddValueItem(folder.AlternateId + "/maxTemperature", "MaxTemperature", "maxTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "K", folder);
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperatureK, weather.Main.Temperature.KelvinMaximum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperatureK, weather.Main.Temperature.KelvinCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperatureK, weather.Main.Temperature.KelvinMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperatureK, weather.Main.Temperature.KelvinMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperatureK, weather.Main.Temperature.KelvinCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperatureK, weather.Main.Temperature.KelvinMinimum); }
             }
 
             //Humidity
@@ -135,22 +135,22 @@ namespace BRARETIA.OpenWeatherConnector
             if (units == TpUnits.Celcius)
             {
                 //celcius
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.CelsiusCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.CelsiusMinimum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.CelsiusMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.CelsiusCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.CelsiusMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.CelsiusMaximum); }
             }
             else if (units == TpUnits.Farenheight)
             {
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.FahrenheitCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.FahrenheitMinimum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.FahrenheitMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.FahrenheitCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.FahrenheitMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.FahrenheitMaximum); }
             }
             else if (units == TpUnits.Kelvin)
             {
                 // kelvin
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.KelvinCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.KelvinMinimum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.KelvinMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.KelvinCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.KelvinMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.KelvinMaximum); }
             }
             //3 humidity
             EwsValueItem humidity = adapter.ValueItems.FirstOrDefault(x => x.AlternateId == bfolder.AlternateId + "/humidity");
@@ -334,7 +334,7 @@ namespace BRARETIA.OpenWeatherConnector
             EwsValueItem description = adapter.ValueItems.FirstOrDefault(x => x.AlternateId == folder.AlternateId + "/description");
             // Only the first Weathers entry is published. Any further conditions in the list are
             // not shown.
-            adapter.ModifyValueItemValue(description, weather.Weathers.First().Description);
+            if (weather.Weathers != null) { adapter.ModifyValueItemValue(description, weather.Weathers.First().Description); }
             EwsValueItem outlook = adapter.ValueItems.FirstOrDefault(x => x.AlternateId == folder.AlternateId + "/outlook");
             if (weather.Weathers != null) { adapter.ModifyValueItemValue(outlook, weather.Weathers.First().Main); }
 
@@ -416,7 +416,7 @@ namespace BRARETIA.OpenWeatherConnector
             adapter.ModifyValueItemValue(cloudcover, weather.Clouds);
             var description = adapter.AddValueItem(folder.AlternateId + "/description", "description", "description", EwsValueTypeEnum.String, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "", folder);
             // The description and outlook both come from the first Weathers entry.
-            adapter.ModifyValueItemValue(description, weather.Weathers.First().Description);
+            if (weather.Weathers != null) { adapter.ModifyValueItemValue(description, weather.Weathers.First().Description); }
             var outlook = adapter.AddValueItem(folder.AlternateId + "/outlook", "Outlook", "outlook", EwsValueTypeEnum.String, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "", folder);
             if (weather.Weathers != null) { adapter.ModifyValueItemValue(outlook, weather.Weathers.First().Main); }
         }
@@ -436,21 +436,21 @@ namespace BRARETIA.OpenWeatherConnector
             if (units == TpUnits.Celcius)
             {
                 //Celcius
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.CelsiusCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.CelsiusMinimum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.CelsiusMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.CelsiusCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.CelsiusMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.CelsiusMaximum); }
             }
             else if (units == TpUnits.Farenheight)
             {
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.FahrenheitCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.FahrenheitMinimum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.FahrenheitMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.FahrenheitCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.FahrenheitMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.FahrenheitMaximum); }
             }
             else if (units == TpUnits.Kelvin)
             {
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.KelvinCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.KelvinMinimum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.KelvinMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.KelvinCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.KelvinMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.KelvinMaximum); }
             }
 
             //3 humidity
@@ -493,27 +493,27 @@ namespace BRARETIA.OpenWeatherConnector
                 var maxTemperature = adapter.AddValueItem(folder.AlternateId + "/maxTemperature", "MaxTemperature", "maxTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "°C", folder);
                 // Maximum is written before current and minimum here. The order has no effect,
                 // because each value goes to its own point.
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.CelsiusMaximum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.CelsiusCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.CelsiusMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.CelsiusMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.CelsiusCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.CelsiusMinimum); }
             }
             else if (units == TpUnits.Farenheight)
             {
                 var temperature = adapter.AddValueItem(folder.AlternateId + "/temperature", "Temperature", "temperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "°F", folder);
                 var minTemperature = adapter.AddValueItem(folder.AlternateId + "/minTemperature", "MinTemperature", "minTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "°F", folder);
                 var maxTemperature = adapter.AddValueItem(folder.AlternateId + "/maxTemperature", "MaxTemperature", "maxTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "°F", folder);
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.FahrenheitMaximum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.FahrenheitCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.FahrenheitMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.FahrenheitMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.FahrenheitCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.FahrenheitMinimum); }
             }
             else if (units == TpUnits.Kelvin)
             {
                 var temperature = adapter.AddValueItem(folder.AlternateId + "/temperature", "Temperature", "temperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "K", folder);
                 var minTemperature = adapter.AddValueItem(folder.AlternateId + "/minTemperature", "MinTemperature", "minTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "K", folder);
                 var maxTemperature = adapter.AddValueItem(folder.AlternateId + "/maxTemperature", "MaxTemperature", "maxTemperature", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "K", folder);
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.KelvinMaximum); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.KelvinCurrent); }
-                if (weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.KelvinMinimum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(maxTemperature, weather.Main.Temperature.KelvinMaximum); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(temperature, weather.Main.Temperature.KelvinCurrent); }
+                if (weather.Main != null && weather.Main.Temperature != null) { adapter.ModifyValueItemValue(minTemperature, weather.Main.Temperature.KelvinMinimum); }
             }
             //Humidity
             var humidity = adapter.AddValueItem(folder.AlternateId + "/humidity", "Humidity", "humidity", EwsValueTypeEnum.Double, EwsValueWriteableEnum.ReadOnly, EwsValueForceableEnum.Forceable, EwsValueStateEnum.Good, "%", folder);

@@ -30,11 +30,13 @@ namespace BRARETIA.OpenWeatherConnector.Tests
 		{
 			Write("weather", "Lyon", Current(293.15, 90));
 			Write("weather", "1001", Current(283.15, 180));
-			Assert.Empty(Processor("Current", WeatherProcessor.ForcastType.Non, "Lyon", "1001", "Atlantis").Execute());
+			// An answer with no main block leaves the temperatures, humidity and pressure empty.
+			Write("weather", "Bare", Current(283.15, 0).Replace("\"main\"", "\"none\""));
+			Assert.Empty(Processor("Current", WeatherProcessor.ForcastType.Non, "Lyon", "1001", "Bare", "Atlantis").Execute());
 
 			var adapter = Server("Current");
-			Assert.Equal(new[] { "OpenWeather", "OpenWeather/Lyon", "OpenWeather/1001" }, adapter.ContainerItems.Select(x => x.AlternateId));
-			Assert.Equal(26, adapter.ValueItems.Count());
+			Assert.Equal(new[] { "OpenWeather", "OpenWeather/Lyon", "OpenWeather/1001", "OpenWeather/Bare" }, adapter.ContainerItems.Select(x => x.AlternateId));
+			Assert.Equal(39, adapter.ValueItems.Count());
 			Assert.Equal((-0.13).ToString(), Point(adapter, "OpenWeather/Lyon/longitude").Value);
 			Assert.Equal(51.51.ToString(), Point(adapter, "OpenWeather/Lyon/latitude").Value);
 			Assert.Equal(20, Number(adapter, "OpenWeather/Lyon/temperature"), 6);
@@ -53,9 +55,9 @@ namespace BRARETIA.OpenWeatherConnector.Tests
 
 			// A later run, by a processor with the same settings, writes the new values in place.
 			Write("weather", "Lyon", Current(295.15, 270));
-			Processor("Current", WeatherProcessor.ForcastType.Non, "Lyon", "1001", "Atlantis").Execute();
-			Assert.Equal(3, adapter.ContainerItems.Count());
-			Assert.Equal(26, adapter.ValueItems.Count());
+			Processor("Current", WeatherProcessor.ForcastType.Non, "Lyon", "1001", "Bare", "Atlantis").Execute();
+			Assert.Equal(4, adapter.ContainerItems.Count());
+			Assert.Equal(39, adapter.ValueItems.Count());
 			Assert.Equal(22, Number(adapter, "OpenWeather/Lyon/temperature"), 6);
 			Assert.Equal(21, Number(adapter, "OpenWeather/Lyon/minTemperature"), 6);
 			Assert.Equal("West", Point(adapter, "OpenWeather/Lyon/windDirection").Value);
@@ -64,14 +66,15 @@ namespace BRARETIA.OpenWeatherConnector.Tests
 		[Fact]
 		public void TheFiveDayForecastHasAFolderForEachThreeHourStep()
 		{
-			Write("forecast", "Porto", FiveDay(280.15, 281.15));
+			// An entry with nothing in it, last on the first run and first on the next, leaves its points as they are.
+			Write("forecast", "Porto", FiveDay(280.15, 281.15).Replace("]}", ",{}]}"));
 			var processor = Processor("FiveDay", WeatherProcessor.ForcastType.FiveDay, "Porto");
 			processor.Execute();
 
 			var adapter = Server("FiveDay");
 			String folder = "OpenWeather/Porto 5 Day Forecast";
-			Assert.Equal(new[] { "OpenWeather", folder, folder + "+3:00", folder + "+6:00" }, adapter.ContainerItems.Select(x => x.AlternateId));
-			Assert.Equal(20, adapter.ValueItems.Count());
+			Assert.Equal(new[] { "OpenWeather", folder, folder + "+3:00", folder + "+6:00", folder + "+9:00" }, adapter.ContainerItems.Select(x => x.AlternateId));
+			Assert.Equal(30, adapter.ValueItems.Count());
 			Assert.Equal(7, Number(adapter, folder + "+3:00/temperature"), 6);
 			Assert.Equal(6, Number(adapter, folder + "+3:00/minTemperature"), 6);
 			Assert.Equal(8, Number(adapter, folder + "+3:00/maxTemperature"), 6);
@@ -84,25 +87,26 @@ namespace BRARETIA.OpenWeatherConnector.Tests
 			Assert.Equal("Rain", Point(adapter, folder + "+3:00/outlook").Value);
 			Assert.Equal(8, Number(adapter, folder + "+6:00/temperature"), 6);
 
-			Write("forecast", "Porto", FiveDay(282.15, 283.15));
+			Write("forecast", "Porto", FiveDay(282.15, 283.15).Replace("[{\"main\":{", "[{},{\"main\":{"));
 			processor.Execute();
-			Assert.Equal(4, adapter.ContainerItems.Count());
-			Assert.Equal(20, adapter.ValueItems.Count());
-			Assert.Equal(9, Number(adapter, folder + "+3:00/temperature"), 6);
-			Assert.Equal(11, Number(adapter, folder + "+6:00/maxTemperature"), 6);
+			Assert.Equal(5, adapter.ContainerItems.Count());
+			Assert.Equal(30, adapter.ValueItems.Count());
+			Assert.Equal(9, Number(adapter, folder + "+6:00/temperature"), 6);
+			Assert.Equal(11, Number(adapter, folder + "+9:00/maxTemperature"), 6);
 		}
 
 		[Fact]
 		public void TheSixteenDayForecastHasAFolderForEachDay()
 		{
-			Write("forecast/daily", "Faro", SixteenDay(288.15, 290.15));
+			// An entry with nothing in it, last on the first run and first on the next, leaves its points as they are.
+			Write("forecast/daily", "Faro", SixteenDay(288.15, 290.15).Replace("]}", ",{}]}"));
 			var processor = Processor("SixteenDay", WeatherProcessor.ForcastType.SixteenDay, "Faro");
 			processor.Execute();
 
 			var adapter = Server("SixteenDay");
 			String folder = "OpenWeather/Faro 16 Day Forecast";
-			Assert.Equal(new[] { "OpenWeather", folder, folder + "+1 day", folder + "+2 day" }, adapter.ContainerItems.Select(x => x.AlternateId));
-			Assert.Equal(24, adapter.ValueItems.Count());
+			Assert.Equal(new[] { "OpenWeather", folder, folder + "+1 day", folder + "+2 day", folder + "+3 day" }, adapter.ContainerItems.Select(x => x.AlternateId));
+			Assert.Equal(36, adapter.ValueItems.Count());
 			Assert.Equal(15, Number(adapter, folder + "+1 day/daytemperature"), 6);
 			Assert.Equal(10, Number(adapter, folder + "+1 day/minTemperature"), 6);
 			Assert.Equal(20, Number(adapter, folder + "+1 day/maxTemperature"), 6);
@@ -117,12 +121,12 @@ namespace BRARETIA.OpenWeatherConnector.Tests
 			Assert.Equal("Clear", Point(adapter, folder + "+1 day/outlook").Value);
 			Assert.Equal(17, Number(adapter, folder + "+2 day/daytemperature"), 6);
 
-			Write("forecast/daily", "Faro", SixteenDay(291.15, 293.15));
+			Write("forecast/daily", "Faro", SixteenDay(291.15, 293.15).Replace("[{\"temp\"", "[{},{\"temp\""));
 			processor.Execute();
-			Assert.Equal(4, adapter.ContainerItems.Count());
-			Assert.Equal(24, adapter.ValueItems.Count());
-			Assert.Equal(18, Number(adapter, folder + "+1 day/daytemperature"), 6);
-			Assert.Equal(16, Number(adapter, folder + "+2 day/nightTemperature"), 6);
+			Assert.Equal(5, adapter.ContainerItems.Count());
+			Assert.Equal(36, adapter.ValueItems.Count());
+			Assert.Equal(18, Number(adapter, folder + "+2 day/daytemperature"), 6);
+			Assert.Equal(16, Number(adapter, folder + "+3 day/nightTemperature"), 6);
 		}
 
 		[Fact]
