@@ -20,11 +20,9 @@ namespace BRARETIA.OpenWeatherConnector
         {
             //adds a new folder for a new location that I add. Gives alt ids based on location.
             string alternateId;
-            // wname is just city. The folder's alternate id is therefore the parent id joined to
-            // the city name by "/", and the city name is also used as the display name and
-            // description.
-            string wname = city;
-            alternateId = bfolder.AlternateId + "/" + wname;
+            // The folder's alternate id is the parent id joined to the city name by "/", and the
+            // city name is also used as the display name and description.
+            alternateId = bfolder.AlternateId + "/" + city;
             // Every point below hangs off this folder's AlternateId. For a parent "Weather" and
             // the city "Paris", the ids look like "Weather/Paris/longitude".
             var folder = adapter.AddContainerItem(alternateId, city, city, EwsContainerTypeEnum.Normal, bfolder);
