@@ -478,7 +478,7 @@ namespace BRARETIA.OpenWeatherConnector
             if (weather.Weathers != null) { adapter.ModifyValueItemValue(outlook, weather.Weathers.First().Main); }
         }
         /// <summary>
-        /// Creates the points in one 5-hour-slot child folder. The set is like CreateLocation's,
+        /// Creates the points in one 3-hour-slot child folder. The set is like CreateLocation's,
         /// but with description and outlook added and without position, sun times or visibility.
         /// </summary>
         public static void Create5DayPoints(EwsServerDataAdapter adapter, EwsContainerItem folder, Main5Day weather, string city, TpUnits units)
